@@ -65,7 +65,7 @@ namespace myDesktop_Online
         /// Pins a Rectangle to the screen boundaries if it extends beyond them.
         /// </summary>
         /// <param name="rect">The Rectangle to resize.</param>
-        public static void AdjustCropRectangle(Rectangle rect)
+        public static void AdjustCropRectangle(ref Rectangle rect)
         {
             Rectangle virtualScreen = SystemInformation.VirtualScreen;
 

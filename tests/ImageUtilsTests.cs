@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 using myDesktop_Online;
 
@@ -35,6 +36,23 @@ public class ImageUtilsTests
 			Assert.Equal(ImageFormat.Jpeg, written.RawFormat);
 			Assert.Equal(new Size(1, 1), written.Size);
 		}
+	}
+
+	[Fact]
+	public void AdjustCropRectanglePinsTheRectangleToTheScreen()
+	{
+		Size screen = SystemInformation.VirtualScreen.Size;
+		Rectangle across = new Rectangle(screen.Width - 10, screen.Height - 20, 50, 50);
+		ImageUtils.AdjustCropRectangle(ref across);
+		Assert.Equal(new Rectangle(screen.Width - 10, screen.Height - 20, 10, 20), across);
+
+		Rectangle outside = new Rectangle(screen.Width + 5, screen.Height + 5, 1, 1);
+		ImageUtils.AdjustCropRectangle(ref outside);
+		Assert.Equal(new Rectangle(screen.Width - 1, screen.Height - 1, 1, 1), outside);
+
+		Rectangle inside = new Rectangle(1, 2, 30, 40);
+		ImageUtils.AdjustCropRectangle(ref inside);
+		Assert.Equal(new Rectangle(1, 2, 30, 40), inside);
 	}
 
 	[Fact]
