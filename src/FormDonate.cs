@@ -23,7 +23,7 @@ namespace myDesktop_Online
 		
 		void btnDonate_Click(object sender, EventArgs e)
 		{
-			Utils.OpenLink("http://www.melradex.example/software/donate", this);
+			Utils.OpenLink(Constants.DONATE_LINK, this);
 			// Runs even if opening the link failed, so choosing to donate always stops further
 			// prompts.
 			SetShowNextMessage(DateTime.MaxValue);

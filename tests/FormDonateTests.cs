@@ -38,4 +38,12 @@ public class FormDonateTests
 		Assert.Equal(DateTime.MaxValue.ToString(), Click(form =>
 			form.Controls.OfType<Button>().Single(b => b.Text == "Don't ask Again")).ToString());
 	}
+
+	[Fact]
+	public void DonateStopsAskingEvenWhenTheLinkFails()
+	{
+		DateTime stored = DateTime.MinValue;
+		Assert.True(UtilsTests.ClosesErrorBox(() => stored = Click(form => form.AcceptButton)));
+		Assert.Equal(DateTime.MaxValue.ToString(), stored.ToString());
+	}
 }
