@@ -23,7 +23,10 @@ namespace myDesktop_Online
 
             Graphics graphics = Graphics.FromImage(thumbnail);
             graphics.DrawImage(srcBmp, new Rectangle(0, 0, cropRectangle.Width, cropRectangle.Height), cropRectangle, GraphicsUnit.Pixel);
+            graphics.Dispose();
+            Image cropped = thumbnail;
             thumbnail = thumbnail.GetThumbnailImage(Math.Max(1, (int)(thumbnail.Width*scale)), Math.Max(1, (int)(thumbnail.Height*scale)), null, IntPtr.Zero);
+            cropped.Dispose();
 
 
             if (Format != ImageFormat.Jpeg)
