@@ -10,7 +10,7 @@ namespace myDesktop_Online
 	public class FormDonate : Form
 	{
 		private System.ComponentModel.IContainer components;
-		private Label lblInvalidParam;
+		private Label lblMessage;
 		private PictureBox pictureBox1;
 		private Button btnDonate;
 		private Button btnLater;
@@ -61,7 +61,7 @@ namespace myDesktop_Online
 		void InitializeComponent()
 		{
 			ComponentResourceManager resources = new ComponentResourceManager(typeof(FormDonate));
-			this.lblInvalidParam = new Label();
+			this.lblMessage = new Label();
 			this.pictureBox1 = new PictureBox();
 			this.btnDonate = new Button();
 			this.btnLater = new Button();
@@ -69,14 +69,14 @@ namespace myDesktop_Online
 			((ISupportInitialize)(this.pictureBox1)).BeginInit();
 			this.SuspendLayout();
 			// 
-			// lblInvalidParam
+			// lblMessage
 			// 
-			this.lblInvalidParam.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			this.lblInvalidParam.Location = new Point(66, 12);
-			this.lblInvalidParam.Name = "lblInvalidParam";
-			this.lblInvalidParam.Size = new Size(313, 94);
-			this.lblInvalidParam.TabIndex = 3;
-			this.lblInvalidParam.Text = resources.GetString("lblInvalidParam.Text");
+			this.lblMessage.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			this.lblMessage.Location = new Point(66, 12);
+			this.lblMessage.Name = "lblMessage";
+			this.lblMessage.Size = new Size(313, 94);
+			this.lblMessage.TabIndex = 3;
+			this.lblMessage.Text = resources.GetString("lblMessage.Text");
 			// 
 			// pictureBox1
 			// 
@@ -135,7 +135,7 @@ namespace myDesktop_Online
 			this.Controls.Add(this.btnLater);
 			this.Controls.Add(this.btnDonate);
 			this.Controls.Add(this.pictureBox1);
-			this.Controls.Add(this.lblInvalidParam);
+			this.Controls.Add(this.lblMessage);
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
